@@ -13,10 +13,9 @@ public class GameController : MonoBehaviour
 
     public Vector3 previousMainWorldPosition = new Vector3(-4, 0, 0);
     /// <summary>
-    /// Color takes 0 to 1 channels, so these values above 1 saturate to white unless overridden in
-    /// the inspector.
+    /// Color takes 0 to 1 channels, so the 0-255 values are divided by 255.
     /// </summary>
-    public Color cameraBackgroundOnLoad = new Color(20, 27, 38, 1);
+    public Color cameraBackgroundOnLoad = new Color(20 / 255f, 27 / 255f, 38 / 255f, 1);
     public Color starColorOnLoad = Color.white;
 
     public bool dummyDead = false;

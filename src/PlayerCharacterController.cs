@@ -14,10 +14,9 @@ public class PlayerCharacterController : MonoBehaviour
     float horizontal;
     float vertical;
     /// <summary>
-    /// Never assigned here, so it stays 0 unless set elsewhere; diagonal input then zeroes
-    /// horizontal movement.
+    /// Scales horizontal movement on diagonal input.
     /// </summary>
-    float moveLimiter;
+    float moveLimiter = 0.7f;
 
     void Awake()
     {
@@ -49,8 +48,7 @@ public class PlayerCharacterController : MonoBehaviour
 
     void FixedUpdate()
     {
-        // Diagonal input scales only the horizontal axis by moveLimiter; with 0, pressing right
-        // and up moves straight up.
+        // Diagonal input scales only the horizontal axis by moveLimiter.
         if (horizontal != 0 && vertical != 0)
         {
             horizontal *= moveLimiter;
