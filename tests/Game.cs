@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
-/// <summary>Starts the example's scenes and reads what they show.</summary>
+/// <summary>Starts the example's scenes, plays them as a player would and reads what they show.</summary>
 public static class Game
 {
     public static void StartAt(string scene)
@@ -12,12 +12,58 @@ public static class Game
         Engine.Frame();
     }
 
+    public static string Scene => SceneManager.GetActiveScene().name;
+
+    public static void Play(params string[] commands)
+    {
+        foreach (string command in commands)
+        {
+            Host.Play(command);
+        }
+    }
+
     public static GameObject Find(string name) => Engine.Active().Find(o => o.name == name);
 
-    /// <summary>The text of the named object or of its Text child.</summary>
+    public static int Count(string name) => Engine.Active().FindAll(o => o.name == name).Count;
+
+    /// <summary>The text of the named object, or of its child that holds one.</summary>
     public static string Text(string name)
     {
         GameObject shown = Find(name);
-        return (shown.GetComponent<Text>() ?? shown.transform.GetChild(shown.transform.childCount - 1).GetComponent<Text>()).text;
+        if (shown.GetComponent<Text>() == null)
+        {
+            shown = Engine.Active().Find(o => o.transform.parent == shown.transform && o.GetComponent<Text>() != null);
+        }
+        return shown.GetComponent<Text>().text;
+    }
+
+    /// <summary>Waits for each page of the text box to be typed out and presses E on it.</summary>
+    public static void ReadText()
+    {
+        while (!TextBoxController.tbc.hidden)
+        {
+            Play("wait 4", "press E");
+        }
+    }
+
+    /// <summary>
+    /// Plays the fight until its scene ends, steering onto each attack marker, with the
+    /// invulnerability a tester sets in the inspector.
+    /// </summary>
+    public static void WinFight()
+    {
+        string fight = Scene;
+        FightPlayerController.fpc.invulnerability = 1000;
+        for (int frames = 0; Scene == fight && frames < 60 * 200; frames++)
+        {
+            GameObject marker = Find("Attack(Clone)");
+            Vector3 to = marker == null ? Vector3.zero : marker.transform.position - FightDeltoid.fd.Mid;
+            Input.SetKey(KeyCode.D, to.x > 0.5f);
+            Input.SetKey(KeyCode.A, to.x < -0.5f);
+            Input.SetKey(KeyCode.W, to.y > 0.5f);
+            Input.SetKey(KeyCode.S, to.y < -0.5f);
+            Engine.Frame();
+        }
+        Play("hold W+A+S+D 0", "wait 0.1");
     }
 }
