@@ -250,7 +250,7 @@ public static class Scenes
     static void You()
     {
         GameObject boss = Fight(5);
-        GameObject head = Make("youHead", new Vector3(0, 5, 0));
+        GameObject head = Make("youHead", new Vector3(0, 4.7f, 0));
         head.tag = "Enemy";
         Box(head, 0.8f);
         boss.AddComponent<YouFight>().head = head;

@@ -26,6 +26,8 @@ public static class Game
 
     public static int Count(string name) => Engine.Active().FindAll(o => o.name == name).Count;
 
+    public static bool Shows(string text) => Engine.Active().Exists(o => o.GetComponent<Text>()?.text == text);
+
     /// <summary>The text of the named object, or of its child that holds one.</summary>
     public static string Text(string name)
     {
