@@ -37,17 +37,26 @@ public class FightTests
     }
 
     [Fact]
-    public void AHitGivesASecondOfInvulnerabilityAndTheHeadStays()
+    public void AHitGivesASecondOfInvulnerability()
     {
-        StartFight("youFightScene");
+        StartFight("dummyFightScene");
         Bullet();
         Game.Play("wait 0.5");
         Bullet();
         Game.Play("wait 0.5");
         Assert.Equal(2, Fight.PlayerHp);
-
-        Game.Play("wait 0.5", "hold W 1.2");
+        Game.Play("wait 0.5");
+        Bullet();
+        Game.Play("wait 0.5");
         Assert.Equal(1, Fight.PlayerHp);
+    }
+
+    [Fact]
+    public void TheHeadHurtsButStays()
+    {
+        StartFight("youFightScene");
+        Game.Play("hold W 1");
+        Assert.Equal(2, Fight.PlayerHp);
         Assert.NotNull(Game.Find("youHead"));
     }
 
@@ -83,9 +92,9 @@ public class FightTests
     {
         Game.StartAt("mainScene");
         Game.Play("hold W 1.2");
+        Vector3 saved = PlayerCharacterController.pcc.transform.position;
         Game.ReadText();
         Game.Play("wait 1.6");
-        Vector3 saved = GameController.gc.previousMainWorldPosition;
         Assert.Equal("dummyFightScene", Game.Scene);
 
         Game.Play("wait 5", "hold W 3", "wait 1");
@@ -172,7 +181,7 @@ public class FightTests
         var hpByPhase = new List<int>();
         for (int phase = 1; phase <= 9; phase++)
         {
-            while (you.phase < phase + 1)
+            for (int frames = 0; you.phase <= phase && frames < 60 * 30; frames++)
             {
                 FightPlayerController.fpc.invulnerability = 1000;
                 Engine.Frame();

@@ -42,7 +42,7 @@ public static class Game
     /// <summary>Waits for each page of the text box to be typed out and presses E on it.</summary>
     public static void ReadText()
     {
-        while (!TextBoxController.tbc.hidden)
+        for (int pages = 0; !TextBoxController.tbc.hidden && pages < 10; pages++)
         {
             Play("wait 4", "press E");
         }
