@@ -51,12 +51,13 @@ public static class Host
     {
         var lines = new List<string>();
         AudioSource music = SoundController.sc.audioSource;
-        GameObject player = Engine.Active().Find(o => o.name == "player");
+        List<GameObject> active = Engine.Active();
+        GameObject player = active.Find(o => o.name == "player");
         CameraBehavior camera = UnityEngine.Camera.main.GetComponent<CameraBehavior>();
         lines.Add(string.Format(CultureInfo.InvariantCulture, "time {0:0.00}  scene {1}  player {2}  music {3}  dark {4:0.00}", Time.time,
             SceneManager.GetActiveScene().name, player == null ? "-" : player.transform.position.ToString(), music.isPlaying ? music.clip.name : "-",
             camera.CurrentVisionBlockerAlpha));
-        foreach (GameObject shown in Engine.Active())
+        foreach (GameObject shown in active)
         {
             Text text = shown.GetComponent<Text>();
             if (text != null && text.enabled && text.text != "")
@@ -65,7 +66,7 @@ public static class Host
             }
         }
         var touchable = new List<string>();
-        foreach (GameObject shown in Engine.Active())
+        foreach (GameObject shown in active)
         {
             Collider2D collider = shown.GetComponent<Collider2D>();
             if (collider != null && collider.enabled && shown != player)

@@ -129,7 +129,6 @@ namespace UnityEngine
         public static void Frame()
         {
             Time.time += Time.deltaTime;
-            Ready(Active());
             while (fixedTime + Time.fixedDeltaTime <= Time.time + 1e-6)
             {
                 fixedTime += Time.fixedDeltaTime;
