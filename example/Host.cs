@@ -53,10 +53,11 @@ public static class Host
         AudioSource music = SoundController.sc.audioSource;
         List<GameObject> active = Engine.Active();
         GameObject player = active.Find(o => o.name == "player");
-        CameraBehavior camera = UnityEngine.Camera.main.GetComponent<CameraBehavior>();
-        lines.Add(string.Format(CultureInfo.InvariantCulture, "time {0:0.00}  scene {1}  player {2}  music {3}  dark {4:0.00}", Time.time,
-            SceneManager.GetActiveScene().name, player == null ? "-" : player.transform.position.ToString(), music.isPlaying ? music.clip.name : "-",
-            camera.CurrentVisionBlockerAlpha));
+        Camera camera = Camera.main;
+        Color background = camera.backgroundColor;
+        lines.Add(string.Format(CultureInfo.InvariantCulture, "time {0:0.00}  scene {1}  player {2}  music {3}  dark {4:0.00}  background ({5:0.00}, {6:0.00}, {7:0.00})  zoom {8:0.##}",
+            Time.time, SceneManager.GetActiveScene().name, player == null ? "-" : player.transform.position.ToString(), music.isPlaying ? music.clip.name : "-",
+            camera.GetComponent<CameraBehavior>().CurrentVisionBlockerAlpha, background.r, background.g, background.b, camera.orthographicSize));
         foreach (GameObject shown in active)
         {
             Text text = shown.GetComponent<Text>();
@@ -75,6 +76,11 @@ public static class Host
             }
         }
         lines.Add("  touch: " + string.Join(", ", touchable));
+        List<GameObject> warnings = active.FindAll(o => o.GetComponent<FightWarning>() != null);
+        if (warnings.Count > 0)
+        {
+            lines.Add("  warnings: " + string.Join(", ", warnings.ConvertAll(o => o.transform.position.ToString())));
+        }
         return string.Join(Environment.NewLine, lines);
     }
 }

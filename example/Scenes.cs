@@ -157,6 +157,8 @@ public static class Scenes
 
         GameObject camera = Camera(player.transform.position, 1, 3);
         camera.GetComponent<CameraBehavior>().followTarget = player;
+        Color home = new Color(20 / 255f, 27 / 255f, 38 / 255f);
+        camera.GetComponent<Camera>().backgroundColor = home;
 
         // Child 0 holds the page and child 1 is the blinking continue marker.
         GameObject textBox = Make("textBox", Vector3.zero);
@@ -191,7 +193,7 @@ public static class Scenes
         Switch(ec.bed, "GoToYouFight", "Your bed.");
 
         Teleporter("teleporter", new Vector3(-1, -3, 0), new Vector3(20, 0, 0), "", 6, new Color(0.1f, 0.05f, 0.2f), Color.red).gameObject.AddComponent<SpinObject>();
-        Teleporter("teleporterBack", new Vector3(20, 3, 0), new Vector3(-1, -1.5f, 0), "Back home.", 5, new Color(20 / 255f, 27 / 255f, 38 / 255f), Color.white);
+        Teleporter("teleporterBack", new Vector3(20, 3, 0), new Vector3(-1, -1.5f, 0), "Back home.", 5, home, Color.white);
 
         TextOnEnter sign = Thing("sign", new Vector3(-7, 3, 0)).AddComponent<TextOnEnter>();
         sign.TextToSpawn = "A sign.\\nIt says nothing.";

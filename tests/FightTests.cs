@@ -141,7 +141,7 @@ public class FightTests
     {
         Game.StartAt("heartFightScene");
         Game.Play("wait 2");
-        Assert.Equal(FightDeltoid.fd.Mid.x, Game.Find("Warning(Clone)").transform.position.x);
+        Assert.EndsWith("warnings: " + FightDeltoid.fd.Mid, Host.Screen());
         Game.Play("wait 0.8");
         Assert.Equal(2, Fight.PlayerHp);
         Game.WinFight();

@@ -111,6 +111,7 @@ public class WorldTests
     public void TheTeleporterFadesMovesRearmsAndWaitsForItsText()
     {
         Game.StartAt("mainScene");
+        Assert.Contains("background (0.08, 0.11, 0.15)  zoom 5", Host.Screen());
         Game.Play("hold D 1", "hold S 1.3");
         Assert.False(PlayerCharacterController.pcc.canMove);
         Game.Play("wait 1.4");
@@ -123,7 +124,7 @@ public class WorldTests
         TeleportEntrance teleporter = Game.Find("teleporter").GetComponent<TeleportEntrance>();
         Assert.True(teleporter.triggered);
         Game.Play("wait 1");
-        Assert.Equal(6, Camera.main.orthographicSize, 1);
+        Assert.Contains("background (0.10, 0.05, 0.20)  zoom 6", Host.Screen());
         Assert.False(teleporter.triggered);
 
         Game.Play("hold W 1");
