@@ -18,7 +18,7 @@ public class LazerScript : MonoBehaviour {
         transform.localScale = new Vector3(transform.localScale.x, 20, 1);
         // Rotates about the view axis so the object's up axis points along the beam; from must be
         // set before Start.
-        transform.LookAt(Vector3.forward, Vector3.Cross(Vector3.forward, forward - transform.position));
+        transform.LookAt(transform.position + Vector3.forward, forward - transform.position);
     }
 	
 	// Update is called once per frame

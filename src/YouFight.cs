@@ -372,7 +372,7 @@ public class YouFight : MonoBehaviour
                 headTargetPosition = headStartPosition;
 
                 FightController.fc.PlayerHp = 3;
-                FightController.fc.EnemyHp -= 4;
+                FightController.fc.EnemyHp -= 9;
                 FightController.fc.PlayerAttack();
 
                 HealthBarController.hbc.UpdatePlayerHp(FightController.fc.PlayerHp, FightController.fc.MaxPlayerHp);

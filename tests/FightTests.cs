@@ -188,7 +188,7 @@ public class FightTests
             }
             hpByPhase.Add(Fight.EnemyHp);
         }
-        Assert.Equal(new List<int> { 4, 2, -1, -6, -11, -36, -286, -787, -1786 }, hpByPhase);
+        Assert.Equal(new List<int> { 4, 2, -1, -6, -16, -41, -291, -792, -1791 }, hpByPhase);
 
         Game.Play("wait 3.1");
         Assert.Equal("endScene", Game.Scene);
@@ -231,13 +231,16 @@ public class FightTests
     public void TheLazerStretchesFromItsSourceThenShrinksAndGoes()
     {
         StartFight("dummyFightScene");
+        GameObject source = new GameObject("source");
+        source.transform.position = new Vector3(2, 1, 0);
         GameObject lazer = new GameObject("lazer");
-        lazer.transform.position = new Vector3(0, 3, 0);
-        lazer.AddComponent<LazerScript>().from = FightPlayerController.fpc.gameObject;
+        lazer.transform.position = new Vector3(2, 4, 0);
+        lazer.AddComponent<LazerScript>().from = source;
         Game.Play("wait 0.1");
-        Assert.Equal(new Vector3(0, 0, -0.5f), lazer.transform.position);
+        Assert.Equal(new Vector3(2, 1, -0.5f), lazer.transform.position);
         Assert.Equal(20, lazer.transform.localScale.y);
-        Assert.True(Near(Vector3.left, lazer.transform.rotation * Vector3.up));
+        Assert.True(Near(Vector3.up, lazer.transform.rotation * Vector3.up));
+        Assert.True(Near(Vector3.forward, lazer.transform.rotation * Vector3.forward));
 
         Game.Play("wait 1.05");
         Assert.Equal(1, lazer.transform.localScale.y);
