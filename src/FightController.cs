@@ -89,7 +89,7 @@ public class FightController : MonoBehaviour
 
     public void CreateAttack(Vector3 startPos)
     {
-        GameObject warning = GameObject.Instantiate(AttackPrefab, startPos, Quaternion.identity);
+        GameObject.Instantiate(AttackPrefab, startPos, Quaternion.identity);
     }
 
     public void PlayerDied()

@@ -22,13 +22,13 @@ public class HealthBarController : MonoBehaviour {
     public void UpdatePlayerHp(int hp, int maxHp)
     {
         transform.GetChild(0).GetChild(1).GetComponent<Text>().text = hp + "/" + maxHp;
-        // The casts give a fractional fill; maxHp of 0 would give a non-finite fill.
-        transform.GetChild(0).GetChild(0).GetComponent<Image>().fillAmount = (float)hp / (float)maxHp;
+        // The cast gives a fractional fill; maxHp of 0 would give a non-finite fill.
+        transform.GetChild(0).GetChild(0).GetComponent<Image>().fillAmount = (float)hp / maxHp;
     }
 
     public void UpdateEnemyHp(int hp, int maxHp)
     {
         transform.GetChild(1).GetChild(1).GetComponent<Text>().text = hp + "/" + maxHp;
-        transform.GetChild(1).GetChild(0).GetComponent<Image>().fillAmount = (float)hp / (float)maxHp;
+        transform.GetChild(1).GetChild(0).GetComponent<Image>().fillAmount = (float)hp / maxHp;
     }
 }

@@ -94,8 +94,6 @@ public class YouFight : MonoBehaviour
         attackTimer3 += Time.deltaTime;
         beatTimer += Time.deltaTime;
 
-        float enemyHp = FightController.fc.EnemyHp;
-
         // delta is measured before the head moves this frame, and phase 5 uses this same value to
         // decide whether the head has arrived.
         Vector3 delta = headTargetPosition - head.transform.position;
@@ -154,7 +152,6 @@ public class YouFight : MonoBehaviour
                 phase++;
 
                 FightController.fc.PlayerHp = 3;
-                FightController.fc.EnemyHp = FightController.fc.EnemyHp;
                 FightController.fc.PlayerAttack();
 
                 HealthBarController.hbc.UpdatePlayerHp(FightController.fc.PlayerHp, FightController.fc.MaxPlayerHp);
