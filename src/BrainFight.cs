@@ -54,15 +54,15 @@ public class BrainFight : MonoBehaviour
         // about 1.55 and subtracting 1.65 leaves about -0.1, so shots come about 1.65 s apart.
         if((phase == 1 || phase == 2) && attackTimer > 1.55f)
         {
-            Vector3 enemy = targets[Random.Range(0, targets.Count)];
-            float y = Random.Range(-0.5f, 0.5f);
-            List<Vector3> l = new List<Vector3>();
+            Vector3 target = targets[Random.Range(0, targets.Count)];
+            float zOffset = Random.Range(-0.5f, 0.5f);
+            List<Vector3> targetsLocations = new List<Vector3>();
             // Bullet path: one unit above the boss, then over the chosen target's x just below the
             // start height, then 30 units further down in the same column.
-            l.Add(transform.position + Vector3.up);
-            l.Add(new Vector3(enemy.x, startPosition.y - 0.5f, transform.position.z + y));
-            l.Add(new Vector3(enemy.x, startPosition.y - 30.5f, transform.position.z + y));
-            FightController.fc.CreateTargetsBullet(transform.position + Vector3.back, l, 2.25f);
+            targetsLocations.Add(transform.position + Vector3.up);
+            targetsLocations.Add(new Vector3(target.x, startPosition.y - 0.5f, transform.position.z + zOffset));
+            targetsLocations.Add(new Vector3(target.x, startPosition.y - 30.5f, transform.position.z + zOffset));
+            FightController.fc.CreateTargetsBullet(transform.position + Vector3.back, targetsLocations, 2.25f);
             attackTimer -= 1.65f;
         }
         if (phase == 1 && fightTimer > 18.75f)
@@ -82,13 +82,13 @@ public class BrainFight : MonoBehaviour
 
         if ((phase == 3 || phase == 4) && attackTimer > 1.55f)
         {
-            Vector3 enemy = targets[Random.Range(0, targets.Count)];
-            float y = Random.Range(-0.5f, 0.5f);
-            List<Vector3> l = new List<Vector3>();
-            l.Add(transform.position + Vector3.up);
-            l.Add(new Vector3(enemy.x, startPosition.y - 0.5f, transform.position.z + y));
-            l.Add(new Vector3(enemy.x, startPosition.y - 30.5f, transform.position.z + y));
-            FightController.fc.CreateTargetsBullet(transform.position + Vector3.back, l, 2.25f);
+            Vector3 target = targets[Random.Range(0, targets.Count)];
+            float zOffset = Random.Range(-0.5f, 0.5f);
+            List<Vector3> targetsLocations = new List<Vector3>();
+            targetsLocations.Add(transform.position + Vector3.up);
+            targetsLocations.Add(new Vector3(target.x, startPosition.y - 0.5f, transform.position.z + zOffset));
+            targetsLocations.Add(new Vector3(target.x, startPosition.y - 30.5f, transform.position.z + zOffset));
+            FightController.fc.CreateTargetsBullet(transform.position + Vector3.back, targetsLocations, 2.25f);
             // Shots come about 1.45 s apart in this stage.
             attackTimer -= 1.45f;
         }
@@ -109,13 +109,13 @@ public class BrainFight : MonoBehaviour
 
         if ((phase == 5 || phase == 6) && attackTimer > 1.55f)
         {
-            Vector3 enemy = targets[Random.Range(0, targets.Count)];
-            float y = Random.Range(-0.5f, 0.5f);
-            List<Vector3> l = new List<Vector3>();
-            l.Add(transform.position + Vector3.up);
-            l.Add(new Vector3(enemy.x, startPosition.y - 0.5f, transform.position.z + y));
-            l.Add(new Vector3(enemy.x, startPosition.y - 30.5f, transform.position.z + y));
-            FightController.fc.CreateTargetsBullet(transform.position + Vector3.back, l, 2.25f);
+            Vector3 target = targets[Random.Range(0, targets.Count)];
+            float zOffset = Random.Range(-0.5f, 0.5f);
+            List<Vector3> targetsLocations = new List<Vector3>();
+            targetsLocations.Add(transform.position + Vector3.up);
+            targetsLocations.Add(new Vector3(target.x, startPosition.y - 0.5f, transform.position.z + zOffset));
+            targetsLocations.Add(new Vector3(target.x, startPosition.y - 30.5f, transform.position.z + zOffset));
+            FightController.fc.CreateTargetsBullet(transform.position + Vector3.back, targetsLocations, 2.25f);
             // Shots come about 0.95 s apart in this stage.
             attackTimer -= 0.95f;
         }
@@ -136,24 +136,24 @@ public class BrainFight : MonoBehaviour
 
         if ((phase >= 7 && phase <= 8) && attackTimer > 1.55f)
         {
-            Vector3 enemy = targets[Random.Range(0, targets.Count)];
-            float y = Random.Range(-0.5f, 0.5f);
-            List<Vector3> l = new List<Vector3>();
-            l.Add(transform.position + Vector3.up);
-            l.Add(new Vector3(enemy.x, startPosition.y - 0.5f, transform.position.z + y));
-            l.Add(new Vector3(enemy.x, startPosition.y - 30.5f, transform.position.z + y));
-            FightController.fc.CreateTargetsBullet(transform.position + Vector3.back, l, 2.25f);
-            Vector3 enemy2 = targets[Random.Range(0, targets.Count)];
+            Vector3 target = targets[Random.Range(0, targets.Count)];
+            float zOffset = Random.Range(-0.5f, 0.5f);
+            List<Vector3> targetsLocations = new List<Vector3>();
+            targetsLocations.Add(transform.position + Vector3.up);
+            targetsLocations.Add(new Vector3(target.x, startPosition.y - 0.5f, transform.position.z + zOffset));
+            targetsLocations.Add(new Vector3(target.x, startPosition.y - 30.5f, transform.position.z + zOffset));
+            FightController.fc.CreateTargetsBullet(transform.position + Vector3.back, targetsLocations, 2.25f);
+            Vector3 target2 = targets[Random.Range(0, targets.Count)];
             // Rerolls until the second target differs from the first. This needs at least two
             // distinct entries in targets, or the loop never ends.
-            while (enemy2 == enemy)
-                enemy2 = targets[Random.Range(0, targets.Count)];
-            y = Random.Range(-0.5f, 0.5f);
-            l = new List<Vector3>();
-            l.Add(transform.position + Vector3.up);
-            l.Add(new Vector3(enemy2.x, startPosition.y - 0.5f, transform.position.z + y));
-            l.Add(new Vector3(enemy2.x, startPosition.y - 30.5f, transform.position.z + y));
-            FightController.fc.CreateTargetsBullet(transform.position + Vector3.back, l, 2.25f);
+            while (target2 == target)
+                target2 = targets[Random.Range(0, targets.Count)];
+            zOffset = Random.Range(-0.5f, 0.5f);
+            targetsLocations = new List<Vector3>();
+            targetsLocations.Add(transform.position + Vector3.up);
+            targetsLocations.Add(new Vector3(target2.x, startPosition.y - 0.5f, transform.position.z + zOffset));
+            targetsLocations.Add(new Vector3(target2.x, startPosition.y - 30.5f, transform.position.z + zOffset));
+            FightController.fc.CreateTargetsBullet(transform.position + Vector3.back, targetsLocations, 2.25f);
             // Two bullets about every 1.35 s.
             attackTimer -= 1.35f;
         }
@@ -175,32 +175,32 @@ public class BrainFight : MonoBehaviour
 
         if ((phase >= 9 && phase <= 10) && attackTimer > 1.55f)
         {
-            Vector3 enemy = targets[Random.Range(0, targets.Count)];
-            float y = Random.Range(-0.5f, 0.5f);
-            List<Vector3> l = new List<Vector3>();
-            l.Add(transform.position + Vector3.up);
-            l.Add(new Vector3(enemy.x, startPosition.y - 0.5f, transform.position.z + y));
-            l.Add(new Vector3(enemy.x, startPosition.y - 30.5f, transform.position.z + y));
-            FightController.fc.CreateTargetsBullet(transform.position + Vector3.back, l, 2.25f);
-            Vector3 enemy2 = targets[Random.Range(0, targets.Count)];
-            while (enemy2 == enemy)
-                enemy2 = targets[Random.Range(0, targets.Count)];
-            y = Random.Range(-0.5f, 0.5f);
-            l = new List<Vector3>();
-            l.Add(transform.position + Vector3.up);
-            l.Add(new Vector3(enemy2.x, startPosition.y - 0.5f, transform.position.z + y));
-            l.Add(new Vector3(enemy2.x, startPosition.y - 30.5f, transform.position.z + y));
-            FightController.fc.CreateTargetsBullet(transform.position + Vector3.back, l, 2.25f);
-            Vector3 enemy3 = targets[Random.Range(0, targets.Count)];
+            Vector3 target = targets[Random.Range(0, targets.Count)];
+            float zOffset = Random.Range(-0.5f, 0.5f);
+            List<Vector3> targetsLocations = new List<Vector3>();
+            targetsLocations.Add(transform.position + Vector3.up);
+            targetsLocations.Add(new Vector3(target.x, startPosition.y - 0.5f, transform.position.z + zOffset));
+            targetsLocations.Add(new Vector3(target.x, startPosition.y - 30.5f, transform.position.z + zOffset));
+            FightController.fc.CreateTargetsBullet(transform.position + Vector3.back, targetsLocations, 2.25f);
+            Vector3 target2 = targets[Random.Range(0, targets.Count)];
+            while (target2 == target)
+                target2 = targets[Random.Range(0, targets.Count)];
+            zOffset = Random.Range(-0.5f, 0.5f);
+            targetsLocations = new List<Vector3>();
+            targetsLocations.Add(transform.position + Vector3.up);
+            targetsLocations.Add(new Vector3(target2.x, startPosition.y - 0.5f, transform.position.z + zOffset));
+            targetsLocations.Add(new Vector3(target2.x, startPosition.y - 30.5f, transform.position.z + zOffset));
+            FightController.fc.CreateTargetsBullet(transform.position + Vector3.back, targetsLocations, 2.25f);
+            Vector3 target3 = targets[Random.Range(0, targets.Count)];
             // This needs at least three distinct entries in targets, or the loop never ends.
-            while (enemy3 == enemy || enemy3 == enemy2)
-                enemy3 = targets[Random.Range(0, targets.Count)];
-            y = Random.Range(-0.5f, 0.5f);
-            l = new List<Vector3>();
-            l.Add(transform.position + Vector3.up);
-            l.Add(new Vector3(enemy3.x, startPosition.y - 0.5f, transform.position.z + y));
-            l.Add(new Vector3(enemy3.x, startPosition.y - 30.5f, transform.position.z + y));
-            FightController.fc.CreateTargetsBullet(transform.position + Vector3.back, l, 2.25f);
+            while (target3 == target || target3 == target2)
+                target3 = targets[Random.Range(0, targets.Count)];
+            zOffset = Random.Range(-0.5f, 0.5f);
+            targetsLocations = new List<Vector3>();
+            targetsLocations.Add(transform.position + Vector3.up);
+            targetsLocations.Add(new Vector3(target3.x, startPosition.y - 0.5f, transform.position.z + zOffset));
+            targetsLocations.Add(new Vector3(target3.x, startPosition.y - 30.5f, transform.position.z + zOffset));
+            FightController.fc.CreateTargetsBullet(transform.position + Vector3.back, targetsLocations, 2.25f);
             // Three bullets about every 1.375 s.
             attackTimer -= 1.375f;
         }

@@ -124,13 +124,13 @@ public class SoulFight : MonoBehaviour
             if (attackTimer2 > 1.25f)
             {
                 
-                Vector3 a = horizontalLanes[Random.Range(0, horizontalLanes.Count)];
+                Vector3 lane = horizontalLanes[Random.Range(0, horizontalLanes.Count)];
                 for (int i = 0; i < 10; i++)
                 {
                     // Ten warnings spaced LengthX*2/10 apart starting at Left.x, covering the row
                     // at the lane's y.
-                    Vector3 b = new Vector3(FightDeltoid.fd.Left.x + FightDeltoid.fd.LengthX * 2 * (i / 10f), a.y, transform.position.z - 2.5f);
-                    FightController.fc.CreateWarning(b, 1.05f, FightController.fc.ExplosionPrefab);
+                    Vector3 position = new Vector3(FightDeltoid.fd.Left.x + FightDeltoid.fd.LengthX * 2 * (i / 10f), lane.y, transform.position.z - 2.5f);
+                    FightController.fc.CreateWarning(position, 1.05f, FightController.fc.ExplosionPrefab);
                 }
 
                 // Leaves about -0.3, so a lane warning every about 1.55 s.
@@ -163,18 +163,18 @@ public class SoulFight : MonoBehaviour
             if (attackTimer2 > 1.25f)
             {
 
-                Vector3 a = horizontalLanes[Random.Range(0, horizontalLanes.Count)];
+                Vector3 lane = horizontalLanes[Random.Range(0, horizontalLanes.Count)];
                 for (int i = 0; i < 10; i++)
                 {
-                    Vector3 b = new Vector3(FightDeltoid.fd.Left.x + FightDeltoid.fd.LengthX * 2 * (i / 10f), a.y, transform.position.z - 2.5f);
-                    FightController.fc.CreateWarning(b, 1.05f, FightController.fc.ExplosionPrefab);
+                    Vector3 position = new Vector3(FightDeltoid.fd.Left.x + FightDeltoid.fd.LengthX * 2 * (i / 10f), lane.y, transform.position.z - 2.5f);
+                    FightController.fc.CreateWarning(position, 1.05f, FightController.fc.ExplosionPrefab);
                 }
 
-                a = verticalLanes[Random.Range(0, verticalLanes.Count)];
+                lane = verticalLanes[Random.Range(0, verticalLanes.Count)];
                 for (int i = 0; i < 10; i++)
                 {
-                    Vector3 b = new Vector3(a.x, FightDeltoid.fd.Top.y - FightDeltoid.fd.LengthY * 2 * (i / 10f), transform.position.z - 2.5f);
-                    FightController.fc.CreateWarning(b, 1.05f, FightController.fc.ExplosionPrefab);
+                    Vector3 position = new Vector3(lane.x, FightDeltoid.fd.Top.y - FightDeltoid.fd.LengthY * 2 * (i / 10f), transform.position.z - 2.5f);
+                    FightController.fc.CreateWarning(position, 1.05f, FightController.fc.ExplosionPrefab);
                 }
 
                 // Interval here is about 1.15 s, with one horizontal and one vertical lane each
@@ -204,29 +204,29 @@ public class SoulFight : MonoBehaviour
         {
             if (attackTimer > 1.45f)
             {
-                Vector3 a = horizontalLanes[Random.Range(0, horizontalLanes.Count)];
-                // Local list shadowing the field; the bullet sweeps down-left of the boss, across
-                // to the lane's left edge, then far right, where it gets destroyed.
-                List<Vector3> targets = new List<Vector3>();
-                targets.Add(new Vector3(FightDeltoid.fd.Left.x - 2, transform.position.y - 0.75f, transform.position.z - 2.5f));
-                targets.Add(new Vector3(FightDeltoid.fd.Left.x - 2, a.y, transform.position.z - 2.5f));
+                Vector3 lane = horizontalLanes[Random.Range(0, horizontalLanes.Count)];
+                // The bullet sweeps down-left of the boss, across to the lane's left edge, then far
+                // right, where it gets destroyed.
+                List<Vector3> targetsLocations = new List<Vector3>();
+                targetsLocations.Add(new Vector3(FightDeltoid.fd.Left.x - 2, transform.position.y - 0.75f, transform.position.z - 2.5f));
+                targetsLocations.Add(new Vector3(FightDeltoid.fd.Left.x - 2, lane.y, transform.position.z - 2.5f));
                 // Right.x + 20 lies off the arena, so the bullet leaves before reaching its last
                 // target or hits the camera-distance cull.
-                targets.Add(new Vector3(FightDeltoid.fd.Right.x + 20f, a.y, transform.position.z - 2.5f));
+                targetsLocations.Add(new Vector3(FightDeltoid.fd.Right.x + 20f, lane.y, transform.position.z - 2.5f));
 
-                FightController.fc.CreateTargetsBullet(new Vector3(transform.position.x + 0.25f, transform.position.y + 0.45f, transform.position.z - 2.5f),targets,3f);
+                FightController.fc.CreateTargetsBullet(new Vector3(transform.position.x + 0.25f, transform.position.y + 0.45f, transform.position.z - 2.5f),targetsLocations,3f);
 
                 attackTimer -= 1.415f;
             }
 
             if (attackTimer2 > 1.25f)
             {
-                Vector3 a = horizontalLanes[Random.Range(0, horizontalLanes.Count)];
-                List<Vector3> targets = new List<Vector3>();
-                targets.Add(new Vector3(FightDeltoid.fd.Left.x - 2, transform.position.y - 0.75f, transform.position.z - 2.5f));
-                targets.Add(new Vector3(FightDeltoid.fd.Left.x - 2, a.y, transform.position.z - 2.5f));
-                targets.Add(new Vector3(FightDeltoid.fd.Right.x + 20f, a.y, transform.position.z - 2.5f));
-                FightController.fc.CreateTargetsBullet(new Vector3(transform.position.x - 0.25f, transform.position.y + 0.45f, transform.position.z - 2.5f), targets, 3f);
+                Vector3 lane = horizontalLanes[Random.Range(0, horizontalLanes.Count)];
+                List<Vector3> targetsLocations = new List<Vector3>();
+                targetsLocations.Add(new Vector3(FightDeltoid.fd.Left.x - 2, transform.position.y - 0.75f, transform.position.z - 2.5f));
+                targetsLocations.Add(new Vector3(FightDeltoid.fd.Left.x - 2, lane.y, transform.position.z - 2.5f));
+                targetsLocations.Add(new Vector3(FightDeltoid.fd.Right.x + 20f, lane.y, transform.position.z - 2.5f));
+                FightController.fc.CreateTargetsBullet(new Vector3(transform.position.x - 0.25f, transform.position.y + 0.45f, transform.position.z - 2.5f), targetsLocations, 3f);
 
                 attackTimer2 -= 1.215f;
             }
@@ -235,8 +235,8 @@ public class SoulFight : MonoBehaviour
         // Phase 4 adds jittered explosions near Mid, roughly every 0.7 s.
         if (phase == 4 && attackTimer3 > 0.25f)
         {
-            Vector3 a = new Vector3(FightDeltoid.fd.Mid.x + Random.Range(-0.25f, 0.25f) , FightDeltoid.fd.Mid.y + Random.Range(-0.25f, 0.25f), transform.position.z - 2.5f);
-            FightController.fc.CreateWarning(a, 0.95f, FightController.fc.ExplosionPrefab);
+            Vector3 position = new Vector3(FightDeltoid.fd.Mid.x + Random.Range(-0.25f, 0.25f) , FightDeltoid.fd.Mid.y + Random.Range(-0.25f, 0.25f), transform.position.z - 2.5f);
+            FightController.fc.CreateWarning(position, 0.95f, FightController.fc.ExplosionPrefab);
             attackTimer3 -= 0.7f;
         }
 

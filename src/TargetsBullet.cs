@@ -26,8 +26,8 @@ public class TargetsBullet : MonoBehaviour
     {
         // Waypoint counts as reached within 0.125; targets must be non-empty on the first physics
         // step.
-        Vector3 a = targets[0] - transform.position;
-        if(a.magnitude < 0.125)
+        Vector3 direction = targets[0] - transform.position;
+        if(direction.magnitude < 0.125)
         {
             targets.RemoveAt(0);
             if(targets.Count == 0)
@@ -37,11 +37,11 @@ public class TargetsBullet : MonoBehaviour
             }
             else
             {
-                a = targets[0] - transform.position;
+                direction = targets[0] - transform.position;
             }
         }
         // Normalized so speed is units per second whatever the distance.
-        a.Normalize();
-        transform.position += Time.fixedDeltaTime * a * speed;
+        direction.Normalize();
+        transform.position += Time.fixedDeltaTime * direction * speed;
     }
 }

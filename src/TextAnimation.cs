@@ -24,12 +24,12 @@ public class TextAnimation : MonoBehaviour
             Destroy(gameObject);
         }
 
-        Color a = transform.GetChild(0).GetComponent<UnityEngine.UI.Text>().color;
+        Color currentColor = transform.GetChild(0).GetComponent<UnityEngine.UI.Text>().color;
 
         transform.GetChild(0).GetComponent<UnityEngine.UI.Text>().text = text;
         // Alpha decreases by fadeOutSpeed per second from the text's current alpha, while rgb
         // comes from color each frame.
-        transform.GetChild(0).GetComponent<UnityEngine.UI.Text>().color = new Color(color.r,color.g,color.b, a.a - Time.deltaTime * fadeOutSpeed);
+        transform.GetChild(0).GetComponent<UnityEngine.UI.Text>().color = new Color(color.r,color.g,color.b, currentColor.a - Time.deltaTime * fadeOutSpeed);
 
 
 
