@@ -61,8 +61,8 @@ public class FightPlayerController : MonoBehaviour {
     private void OnTriggerEnter2D(Collider2D col) {
         if (col.gameObject.tag == "Enemy" && invulnerability < 0f) {
             FightController.fc.PlayerHit();
-            // Hit the enemy object even with the head's name is never destroyed, so it keeps
-            // hurting on later contacts.
+            // An enemy object with the head's name is never destroyed, so it keeps hurting on
+            // later contacts.
             invulnerability = 1f;
 
             // if it was the head we don't want to destroy it
